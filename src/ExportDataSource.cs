@@ -638,15 +638,22 @@ namespace TelreRo.TrainingManager.BLL
             {
                 case "CoursesForWebEdition":
                 {
+                    // GetData removed COURSEID, so each course's id is found by its padded number.
+                    loadCourseHashtable();
                     foreach (object o in DataSource.Rows)
                     {
                         DataRow dr=(DataRow)o;
-                        int id=Convert.ToInt32(dr[0]);
                         // DataColumnCollection lookups fall back to a case-insensitive match, so
                         // "COURSENUMBER" still finds the column renamed to "CourseNumber" in
                         // GetData.
                         string recordNumber=dr["COURSENUMBER"].ToString();
-                        saveFileFromDatabaseToDisk(id,recordNumber,"Course",folderPath);
+                        foreach (DictionaryEntry course in courseHashtable)
+                        {
+                            if (padString(course.Value.ToString(), 3, "0", "BEGINNING")==recordNumber)
+                            {
+                                saveFileFromDatabaseToDisk((int)course.Key,recordNumber,"Course",folderPath);
+                            }
+                        }
                     }
                     break;
                 }
