@@ -18,11 +18,6 @@ namespace TelreRo.TrainingManager.Tests
 			return export;
 		}
 
-		private static DataRow Row(string recordType, string filter)
-		{
-			return Export(recordType).DataSource.Select(filter).Single();
-		}
-
 		[Fact]
 		public void CoursesExportTheCatalogWithoutNotesInLocalTime()
 		{
@@ -77,7 +72,7 @@ namespace TelreRo.TrainingManager.Tests
 		[Fact]
 		public void ClassSessionsForWebEditionNumberSessionsAndDropSeconds()
 		{
-			DataRow session = Row("ClassSessionsForWebEdition", "classsessionid = 42");
+			DataRow session = Export("ClassSessionsForWebEdition").DataSource.Select("classsessionid = 42").Single();
 			Assert.Equal(new object[] { "CLS0000042", "Room A", Local("2026-03-02 14:15:00"), Local("2026-03-02 16:15:00") }, new[] { "SessionNumber", "LocationName", "startdatetime", "enddatetime" }.Select(column => session[column]));
 		}
 
