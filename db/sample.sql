@@ -13,7 +13,7 @@ INSERT INTO "Personnel" VALUES
         '2026-01-10 12:00', '2026-01-11 12:00'),
     (2, '42', '', 'Doe', 'jdoe', 'j, doe@exa mple..com', '2024-06-03 04:00', 'Hourly', 6, 1,
         '2026-01-10 12:00', '2026-01-11 12:00'),
-    (3, '1234', 'Sam', 'Lift', 'slift', 'sam.lift@example.com', NULL, 'Hourly', 7, 1,
+    (3, '1234', 'Sam', 'Lift', 'slift', NULL, NULL, 'Hourly', 7, 1,
         '2026-01-10 12:00', '2026-01-11 12:00');
 
 INSERT INTO "PersonnelJobFunctions" VALUES (2, 2), (2, 3), (3, 13);
@@ -21,7 +21,8 @@ INSERT INTO "PersonnelJobFunctions" VALUES (2, 2), (2, 3), (3, 13);
 INSERT INTO "Courses" VALUES
     (1, 3, '5', 'QA', 20, 1, 15, '2026-01-10 12:00', '2026-01-11 12:00', 1.5, 100, 10, 'Bring gloves'::bytea),
     (2, -1, '12', NULL, NULL, NULL, 16, '2026-01-10 12:00', '2026-01-11 12:00', NULL, NULL, NULL, NULL),
-    (3, 4, '300', 'Welding Basics', NULL, 2, 15, '2026-01-10 12:00', '2026-01-11 12:00', 2, 250, 25, NULL);
+    (3, 4, '300', 'Welding Basics', NULL, 2, 15, '2026-01-10 12:00', '2026-01-11 12:00', 2, 250, 25, NULL),
+    (4, 99, '400', 'Lost Category', NULL, NULL, 15, '2026-01-10 12:00', '2026-01-11 12:00', NULL, NULL, NULL, NULL);
 
 INSERT INTO "CourseVersionHistory" VALUES
     (1, 1, 1, '2025-01-01', 'DOC-5', 'Fire Safety', 'A', NULL),

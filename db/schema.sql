@@ -25,7 +25,7 @@ CREATE TABLE "Personnel" (
     "FirstName" text,
     "LastName" text,
     "LoginName" text,
-    "EmailAddress" text NOT NULL,
+    "EmailAddress" text,
     "HireDate" timestamp,
     "Classification" text,
     "PersonnelGroup_ID" integer NOT NULL,
@@ -161,7 +161,7 @@ SELECT c."CourseID" courseid, c."CourseCategory_ID" coursecategory_id, c."Course
     cc."CourseCategoryName" coursecategory, t.displayname defaulttrainer, l."DisplayText" defaultlocation,
     c."DefaultFixedCost" defaultfixedcost, c."DefaultStudentCost" defaultstudentcost, c."NOTES"
 FROM "Courses" c
-    JOIN "CourseCategory" cc ON cc."CourseCategoryID" = c."CourseCategory_ID"
+    LEFT JOIN "CourseCategory" cc ON cc."CourseCategoryID" = c."CourseCategory_ID"
     LEFT JOIN personnelview t ON t.personnelid = c."DefaultTrainer_ID"
     LEFT JOIN currentcourseversionsall cv ON cv."Course_ID" = c."CourseID"
     LEFT JOIN "CourseVersionHistory" v ON v."Course_ID" = c."CourseID" AND v."CourseVersion" = cv."CurrentCourseVersion"

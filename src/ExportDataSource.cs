@@ -270,7 +270,10 @@ namespace TelreRo.TrainingManager.BLL
                         {
                             // email has commas in the middle of it which screws up csv format.  so strip that out.
                             // also remove spaces and double . 's
-                            personnel.EMAILADDRESS=personnel.EMAILADDRESS.Replace(",","").Replace(" ","").Replace("..",".");
+                            if (!personnel.IsColumnNull("EMAILADDRESS"))
+                            {
+                                personnel.EMAILADDRESS=personnel.EMAILADDRESS.Replace(",","").Replace(" ","").Replace("..",".");
+                            }
 
                             // pad the first and last names since they are required field by the web edition personnel import filter requirements
                             if (personnel.IsColumnNull("FIRSTNAME"))
@@ -507,99 +510,102 @@ namespace TelreRo.TrainingManager.BLL
                     requiredCourses.DefaultView.Table.Columns.Add(new DataColumn("AssignmentTarget"));
                     loadPersonnelGroupHashtable();
                     requiredCourses.Rewind();
-                    do
+                    if (requiredCourses.RowCount > 0)
                     {
-                        // Inside a do/while, continue jumps to the MoveNext condition. Rows
-                        // without a REQID keep none of the values below, but they still stay in
-                        // the exported table.
-                        if (requiredCourses.IsColumnNull("REQID"))
+                        do
                         {
-                            // only import columns that match requirements.  webedition has difference requirements for file imports.  so all non requirements should be skipped or cause the import to crash
-                            continue;
-                        }
-                        requiredCourses.DataRow["GracePeriodUnits"]="Days";
-                        // The requirement number is built from the template item id, e.g. 42 gives
-                        // "REQ0000042".
-                        requiredCourses.DataRow[requiredCourses.DefaultView.Table.Columns["RequirementNumber"]]=ConvertIdToRequirementNumber(requiredCourses.TRAININGTEMPLATEITEMID);
+                            // Inside a do/while, continue jumps to the MoveNext condition. Rows
+                            // without a REQID keep none of the values below, but they still stay in
+                            // the exported table.
+                            if (requiredCourses.IsColumnNull("REQID"))
+                            {
+                                // only import columns that match requirements.  webedition has difference requirements for file imports.  so all non requirements should be skipped or cause the import to crash
+                                continue;
+                            }
+                            requiredCourses.DataRow["GracePeriodUnits"]="Days";
+                            // The requirement number is built from the template item id, e.g. 42 gives
+                            // "REQ0000042".
+                            requiredCourses.DataRow[requiredCourses.DefaultView.Table.Columns["RequirementNumber"]]=ConvertIdToRequirementNumber(requiredCourses.TRAININGTEMPLATEITEMID);
 
-                        // For immediate initial training, the grace period is written as "0", so
-                        // it is sent as a known period of zero days.
-                        if (requiredCourses.DataRow["InitialTrainingDueType"].ToString().ToLowerInvariant()=="immediately")  // need to set grace period to 0 which implies the field doesnt exist and 0 would be a known period
-                        {
-                            requiredCourses.DataRow["GracePeriod"]="0";
-                        }
+                            // For immediate initial training, the grace period is written as "0", so
+                            // it is sent as a known period of zero days.
+                            if (requiredCourses.DataRow["InitialTrainingDueType"].ToString().ToLowerInvariant()=="immediately")  // need to set grace period to 0 which implies the field doesnt exist and 0 would be a known period
+                            {
+                                requiredCourses.DataRow["GracePeriod"]="0";
+                            }
 
-                        // Only ids 0, 1 and 2 are mapped. "Calendar Based" keeps the stored
-                        // retraining period and takes its units from RECERTIFICATIONUNIT_ID below.
-                        // Any other id leaves the frequency empty.
-                        switch (requiredCourses.RECERTIFICATIONREQUIREMENT_ID)
-                        {
-                            case 0:
-                                requiredCourses.DataRow["RetrainingFrequency"]="One Time";
-                                requiredCourses.DataRow["RetrainingUnits"]="Days";
-                                requiredCourses.DataRow["RetrainingPeriod"]=0;
-                                break;
-                            case 1:
-                                requiredCourses.DataRow["RetrainingFrequency"]="Calendar Based";
-                                break;
-                            case 2:
-                                requiredCourses.DataRow["RetrainingFrequency"]="Version Based";
-                                requiredCourses.DataRow["RetrainingUnits"]="Days";
-                                requiredCourses.DataRow["RetrainingPeriod"]=0;
-                                break;
-                        }
-
-                        // When a unit id is present, it overrides the "Days" set above. Unit ids
-                        // outside 0 to 3 leave the earlier value unchanged.
-                        if (!requiredCourses.IsColumnNull("RECERTIFICATIONUNIT_ID"))
-                        {
-                            switch (requiredCourses.RECERTIFICATIONUNIT_ID)
+                            // Only ids 0, 1 and 2 are mapped. "Calendar Based" keeps the stored
+                            // retraining period and takes its units from RECERTIFICATIONUNIT_ID below.
+                            // Any other id leaves the frequency empty.
+                            switch (requiredCourses.RECERTIFICATIONREQUIREMENT_ID)
                             {
                                 case 0:
+                                    requiredCourses.DataRow["RetrainingFrequency"]="One Time";
                                     requiredCourses.DataRow["RetrainingUnits"]="Days";
+                                    requiredCourses.DataRow["RetrainingPeriod"]=0;
                                     break;
                                 case 1:
-                                    requiredCourses.DataRow["RetrainingUnits"]="Weeks";
+                                    requiredCourses.DataRow["RetrainingFrequency"]="Calendar Based";
                                     break;
                                 case 2:
-                                    requiredCourses.DataRow["RetrainingUnits"]="Months";
-                                    break;
-                                case 3:
-                                    requiredCourses.DataRow["RetrainingUnits"]="Years";
+                                    requiredCourses.DataRow["RetrainingFrequency"]="Version Based";
+                                    requiredCourses.DataRow["RetrainingUnits"]="Days";
+                                    requiredCourses.DataRow["RetrainingPeriod"]=0;
                                     break;
                             }
-                        }
 
-                        switch(requiredCourses.DataRow["AssignmentScope"].ToString())
-                        {
-                            // For group scope, REQID is used as a group id in the hierarchy built
-                            // by loadPersonnelGroupHashtable, with -1 meaning the root group.
-                            case "Group":
+                            // When a unit id is present, it overrides the "Days" set above. Unit ids
+                            // outside 0 to 3 leave the earlier value unchanged.
+                            if (!requiredCourses.IsColumnNull("RECERTIFICATIONUNIT_ID"))
+                            {
+                                switch (requiredCourses.RECERTIFICATIONUNIT_ID)
                                 {
-                                    requiredCourses.DataRow["AssignmentTarget"]=GetGroupIdentifier(requiredCourses.REQID);
-                                    if (requiredCourses.DataRow["AssignmentTarget"].ToString().StartsWith("All "))  // strip out the leading All for top level ones
-                                    {
-                                        requiredCourses.DataRow["AssignmentTarget"]=requiredCourses.DataRow["AssignmentTarget"].ToString().Substring(4,requiredCourses.DataRow["AssignmentTarget"].ToString().Length-4);
-                                    }
-                                    break;
+                                    case 0:
+                                        requiredCourses.DataRow["RetrainingUnits"]="Days";
+                                        break;
+                                    case 1:
+                                        requiredCourses.DataRow["RetrainingUnits"]="Weeks";
+                                        break;
+                                    case 2:
+                                        requiredCourses.DataRow["RetrainingUnits"]="Months";
+                                        break;
+                                    case 3:
+                                        requiredCourses.DataRow["RetrainingUnits"]="Years";
+                                        break;
                                 }
-                            case "Job":
-                                requiredCourses.DataRow["AssignmentTarget"]=GetJobRoleIdentifier(requiredCourses.REQID);
-                                break;
-                            case "Individual":
-                                requiredCourses.DataRow["AssignmentTarget"]=GetPersonIdentifier(requiredCourses.REQID);
-                                break;
-                            default:
-                                break;
-                        }
+                            }
 
-                        // now that we've figured out the assignment target, pad only the personnel (assignments) with 0's if it's less than 3 chars
-                        if (requiredCourses.DataRow["AssignmentScope"].ToString()=="Individual" && requiredCourses.DataRow["AssignmentTarget"].ToString().Length < 3)
-                        {
-                            requiredCourses.DataRow["AssignmentTarget"]=padString(requiredCourses.DataRow["AssignmentTarget"].ToString(), 3, "0", "BEGINNING");
-                        }
+                            switch(requiredCourses.DataRow["AssignmentScope"].ToString())
+                            {
+                                // For group scope, REQID is used as a group id in the hierarchy built
+                                // by loadPersonnelGroupHashtable, with -1 meaning the root group.
+                                case "Group":
+                                    {
+                                        requiredCourses.DataRow["AssignmentTarget"]=GetGroupIdentifier(requiredCourses.REQID);
+                                        if (requiredCourses.DataRow["AssignmentTarget"].ToString().StartsWith("All "))  // strip out the leading All for top level ones
+                                        {
+                                            requiredCourses.DataRow["AssignmentTarget"]=requiredCourses.DataRow["AssignmentTarget"].ToString().Substring(4,requiredCourses.DataRow["AssignmentTarget"].ToString().Length-4);
+                                        }
+                                        break;
+                                    }
+                                case "Job":
+                                    requiredCourses.DataRow["AssignmentTarget"]=GetJobRoleIdentifier(requiredCourses.REQID);
+                                    break;
+                                case "Individual":
+                                    requiredCourses.DataRow["AssignmentTarget"]=GetPersonIdentifier(requiredCourses.REQID);
+                                    break;
+                                default:
+                                    break;
+                            }
 
-                    }while (requiredCourses.MoveNext());
+                            // now that we've figured out the assignment target, pad only the personnel (assignments) with 0's if it's less than 3 chars
+                            if (requiredCourses.DataRow["AssignmentScope"].ToString()=="Individual" && requiredCourses.DataRow["AssignmentTarget"].ToString().Length < 3)
+                            {
+                                requiredCourses.DataRow["AssignmentTarget"]=padString(requiredCourses.DataRow["AssignmentTarget"].ToString(), 3, "0", "BEGINNING");
+                            }
+
+                        }while (requiredCourses.MoveNext());
+                    }
 
                     requiredCourses.DefaultView.Table.TableName="RequiredTraining";
                     DataTable exportData=requiredCourses.DefaultView.Table;
@@ -691,9 +697,8 @@ namespace TelreRo.TrainingManager.BLL
                 return rootGroupName;
             else
             {
-                // An id that is not in the hierarchy gives null from the Hashtable, and ToString
-                // then throws.
-                return personnelGroupHierarchy[id].ToString();
+                // An id that is not in the hierarchy gives an empty identifier.
+                return Convert.ToString(personnelGroupHierarchy[id]);
             }
         }
 

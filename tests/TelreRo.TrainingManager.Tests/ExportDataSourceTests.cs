@@ -23,7 +23,8 @@ namespace TelreRo.TrainingManager.Tests
 		{
 			DataTable courses = Export("Courses").DataSource;
 			Assert.Equal("Courses", courses.TableName);
-			Assert.Equal(3, courses.Rows.Count);
+			Assert.Equal(4, courses.Rows.Count);
+			Assert.Equal(DBNull.Value, courses.Select("courseid = 4").Single()["coursecategory"]);
 			Assert.False(courses.Columns.Contains("NOTES"));
 			Assert.Equal(Local("2026-01-10 12:00"), courses.Select("courseid = 1").Single()["datecreated"]);
 		}
@@ -66,7 +67,7 @@ namespace TelreRo.TrainingManager.Tests
 			Assert.Equal(new object[] { "042", "-", "Plant//Line 1", "jdoe@example.com", "009", "Operator|Welder", "1st Shift" }, new[] { "PersonnelNumber", "FirstName", "personnelgroupname", "emailaddress", "SupervisorNumber", "jobrolesummary", "Shift" }.Select(column => doe[column]));
 			DataRow boss = personnel.Select("personnelid = 1").Single();
 			Assert.Equal(new object[] { "009", "Plant", DBNull.Value }, new[] { "PersonnelNumber", "personnelgroupname", "SupervisorNumber" }.Select(column => boss[column]));
-			Assert.Equal("1234", personnel.Select("personnelid = 3").Single()["PersonnelNumber"]);
+			Assert.Equal(new object[] { "1234", DBNull.Value }, new[] { "PersonnelNumber", "emailaddress" }.Select(column => personnel.Select("personnelid = 3").Single()[column]));
 		}
 
 		[Fact]
@@ -132,6 +133,15 @@ namespace TelreRo.TrainingManager.Tests
 			Assert.Equal(new object[] { "REQ0000001", 0, "Version Based", 0, "Days", "Plant//Line 1" }, values("reqid = 6"));
 			Assert.Equal("Groups", values("reqid = -1")[5]);
 			Assert.Equal(DBNull.Value, values("reqid IS NULL")[0]);
+			Execute("CREATE TABLE kept AS SELECT * FROM \"TrainingTemplateItems\"; DELETE FROM \"TrainingTemplateItems\";");
+			try
+			{
+				Assert.Empty(Export("RequirementsForWebEdition").DataSource.Rows);
+			}
+			finally
+			{
+				Execute("INSERT INTO \"TrainingTemplateItems\" SELECT * FROM kept; DROP TABLE kept;");
+			}
 		}
 
 		[Fact]

@@ -2,6 +2,10 @@ using System;
 using System.Globalization;
 using System.IO;
 using Npgsql;
+using Xunit;
+
+// The tests share one database, and some change it for a while.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace TelreRo.TrainingManager.Tests
 {
@@ -14,14 +18,24 @@ namespace TelreRo.TrainingManager.Tests
 		{
 			string connection = Environment.GetEnvironmentVariable("TELRERO_TEST_CONNECTION") ?? "Host=127.0.0.1;Username=postgres;Database=telrero_test";
 			string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "db");
+			Execute(connection, "DROP SCHEMA public CASCADE; CREATE SCHEMA public;" + File.ReadAllText(Path.Combine(folder, "schema.sql")) + File.ReadAllText(Path.Combine(folder, "sample.sql")));
+			return connection;
+		});
+
+		public static void Execute(string sql)
+		{
+			Execute(ConnectionString, sql);
+		}
+
+		private static void Execute(string connection, string sql)
+		{
 			using (NpgsqlConnection database = new NpgsqlConnection(connection))
-			using (NpgsqlCommand command = new NpgsqlCommand("DROP SCHEMA public CASCADE; CREATE SCHEMA public;" + File.ReadAllText(Path.Combine(folder, "schema.sql")) + File.ReadAllText(Path.Combine(folder, "sample.sql")), database))
+			using (NpgsqlCommand command = new NpgsqlCommand(sql, database))
 			{
 				database.Open();
 				command.ExecuteNonQuery();
 			}
-			return connection;
-		});
+		}
 
 		public static string ConnectionString
 		{

@@ -63,7 +63,7 @@ namespace TelreRo.TrainingManager.Tests
 			TelreRoDatabase.ConnectionString = ConnectionString;
 			CourseStatusView status = new CourseStatusView();
 			status.LoadAll();
-			Assert.Equal(3, status.RowCount);
+			Assert.Equal(4, status.RowCount);
 			CourseVersionsWithRequiredAggregates versions = new CourseVersionsWithRequiredAggregates();
 			versions.LoadAll();
 			Assert.Equal(2, versions.DefaultView.Table.Select("course_id = 1 AND courseversion = 2").Single()["requirementcount"]);
