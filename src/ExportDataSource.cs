@@ -646,9 +646,8 @@ namespace TelreRo.TrainingManager.BLL
                 {
                     // GetData removed COURSEID, so each course's id is found by its padded number.
                     loadCourseHashtable();
-                    foreach (object o in DataSource.Rows)
+                    foreach (DataRow dr in DataSource.Rows)
                     {
-                        DataRow dr=(DataRow)o;
                         // DataColumnCollection lookups fall back to a case-insensitive match, so
                         // "COURSENUMBER" still finds the column renamed to "CourseNumber" in
                         // GetData.
@@ -665,9 +664,8 @@ namespace TelreRo.TrainingManager.BLL
                 }
                 case "PersonnelForWebEdition":
                 {
-                    foreach (object o in DataSource.Rows)
+                    foreach (DataRow dr in DataSource.Rows)
                     {
-                        DataRow dr=(DataRow)o;
                         int id=Convert.ToInt32(dr[0]);
                         string recordNumber=dr["PersonnelNumber"].ToString();
                         saveFileFromDatabaseToDisk(id,recordNumber,"Person",folderPath);
@@ -676,9 +674,8 @@ namespace TelreRo.TrainingManager.BLL
                 }
                 case "ClassSessionsForWebEdition":
                 {
-                    foreach (object o in DataSource.Rows)
+                    foreach (DataRow dr in DataSource.Rows)
                     {
-                        DataRow dr=(DataRow)o;
                         int id=Convert.ToInt32(dr[0]);
                         // The name reuses the same "CLS" form written to the SessionNumber column,
                         // so files line up with the exported session rows.
