@@ -843,8 +843,7 @@ namespace TelreRo.TrainingManager.BLL
         {
             // The id is left-padded with zeros to 7 digits, e.g. 42 gives "CLS0000042". PadLeft
             // never truncates, so an id of 8 or more digits comes out longer than 10 characters.
-            string sessionNumber="CLS"+id.ToString().PadLeft(7,'0');
-            return sessionNumber;
+            return "CLS"+id.ToString().PadLeft(7,'0');
         }
 
         /// <summary>
@@ -853,8 +852,7 @@ namespace TelreRo.TrainingManager.BLL
         public string ConvertIdToRequirementNumber(int id)
         {
             // This uses the same form with a "REQ" prefix, e.g. 42 gives "REQ0000042".
-            string sessionNumber="REQ"+id.ToString().PadLeft(7,'0');
-            return sessionNumber;
+            return "REQ"+id.ToString().PadLeft(7,'0');
         }
 
         /// <summary>
