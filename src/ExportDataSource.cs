@@ -90,7 +90,7 @@ namespace TelreRo.TrainingManager.BLL
                             // id is unknown to the hierarchy, or the id is -1. The null check must
                             // come first, because it keeps the later lookups from reading a null
                             // column.
-                            if (course.IsColumnNull("COURSECATEGORY_ID") || courseCategoryHierarchy[course.COURSECATEGORY_ID] == null || Convert.ToInt32(course.COURSECATEGORY_ID) == -1)
+                            if (course.IsColumnNull("COURSECATEGORY_ID") || courseCategoryHierarchy[course.COURSECATEGORY_ID] == null || course.COURSECATEGORY_ID == -1)
                             { 
                                 course.COURSECATEGORY = rootCategoryName;
                             }
@@ -240,7 +240,7 @@ namespace TelreRo.TrainingManager.BLL
                             // either lookup fails or the group id is -1.
                             if (personnel.IsColumnNull("PARENTPERSONNELGROUP_ID") 
                                 || personnelGroupHierarchy[personnel.PERSONNELGROUPID]==null 
-                                || Convert.ToInt32(personnel.PERSONNELGROUPID)==-1)
+                                || personnel.PERSONNELGROUPID==-1)
                             { 
                                 personnel.PERSONNELGROUPNAME = rootGroupName;
                             }
