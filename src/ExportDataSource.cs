@@ -160,33 +160,33 @@ namespace TelreRo.TrainingManager.BLL
 
                 case "CourseVersionsForWebEdition":
                 {
-                    CourseVersionHistory objectVersion=new CourseVersionHistory();
-                    objectVersion.LoadAll();
-                    objectVersion.Rewind();
+                    CourseVersionHistory courseVersion=new CourseVersionHistory();
+                    courseVersion.LoadAll();
+                    courseVersion.Rewind();
                     loadCourseHashtable();
-                    DataColumn dcCN = new DataColumn();
-                    dcCN.ColumnName = "CourseNumber";
-                    objectVersion.DefaultView.Table.Columns.Add(dcCN);
+                    DataColumn courseNumberColumn = new DataColumn();
+                    courseNumberColumn.ColumnName = "CourseNumber";
+                    courseVersion.DefaultView.Table.Columns.Add(courseNumberColumn);
 
-                    if (objectVersion.RowCount > 0)
+                    if (courseVersion.RowCount > 0)
                     {
                         do
                         {
                             // The course id is looked up in the table built just above. Versions
                             // whose course is missing get a null number, which pads to "000".
-                            objectVersion.DataRow["CourseNumber"]=courseHashtable[objectVersion.Course_ID];
+                            courseVersion.DataRow["CourseNumber"]=courseHashtable[courseVersion.Course_ID];
 
                             // padd the course number with zeros if less than 3 characters.  The webedition site (which is currently only to import files for) requires this.
-                            if (objectVersion.DataRow["CourseNumber"].ToString().Length < 3)
+                            if (courseVersion.DataRow["CourseNumber"].ToString().Length < 3)
                             {
-                                objectVersion.DataRow["CourseNumber"]=padString(objectVersion.DataRow["CourseNumber"].ToString(), 3, "0", "BEGINNING");
+                                courseVersion.DataRow["CourseNumber"]=padString(courseVersion.DataRow["CourseNumber"].ToString(), 3, "0", "BEGINNING");
                             }
 
                         }
-                        while (objectVersion.MoveNext());
+                        while (courseVersion.MoveNext());
                     }
 
-                    DataTable exportData=objectVersion.DefaultView.Table;
+                    DataTable exportData=courseVersion.DefaultView.Table;
                     // convert date fields into formatted strings so they are not exported as "unknown" date values
                     Utilities.ConvertDateTimeColumnsToTextFormat(ref exportData);
                     DataSource=exportData;
